@@ -80,9 +80,10 @@ public class MonsterCar : MonoBehaviour
     {
         carLight.enabled = false;
         lightHalo.SetActive(false);
-        // Kill is called on moveTween without a null check, so this needs AnimateMove to have run
-        // first.
-        moveTween.Kill();
+        if (moveTween != null)
+        {
+            moveTween.Kill();
+        }
 
         foreach (var tween in rotateTweens)
         {
