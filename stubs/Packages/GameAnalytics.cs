@@ -17,7 +17,7 @@ namespace GameAnalyticsSDK
         public static readonly List<string> SentEvents = new List<string>();
 
         public static bool Initialized { get; private set; }
-        public static string CustomDimension01 { get; set; }
+        public static string CustomDimension01 { get; private set; }
 
         public static void Initialize()
         {
