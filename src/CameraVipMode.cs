@@ -10,6 +10,11 @@ public class CameraVipMode : MonoBehaviour
         GameData.Instance.OnVipModeChanged += OnVipModeChanged;
     }
 
+    void OnDestroy()
+    {
+        GameData.Instance.OnVipModeChanged -= OnVipModeChanged;
+    }
+
     private void OnVipModeChanged(bool enabled)
     {
         UpdateCameraSettings(enabled);

@@ -9,6 +9,11 @@ public class MuteController : MonoBehaviour
         GameData.Instance.OnSoundStateChanged += UpdateMute;
     }
 
+    void OnDestroy()
+    {
+        GameData.Instance.OnSoundStateChanged -= UpdateMute;
+    }
+
     void Start()
     {
         // Applies the stored state once at start, since the event only fires on changes.

@@ -37,7 +37,7 @@ public class CameraAndMotionTests
     {
         GameData.Instance.IsVip = false;
         GameObject standard = new GameObject("Standard"), vip = new GameObject("Vip");
-        Scene.Add<CameraVipMode>(("standardCamera", standard), ("vipCamera", vip));
+        var cameras = Scene.Add<CameraVipMode>(("standardCamera", standard), ("vipCamera", vip));
         Engine.Step();
         Assert.True(standard.activeSelf);
         Assert.False(vip.activeSelf);
@@ -45,6 +45,13 @@ public class CameraAndMotionTests
         GameData.Instance.IsVip = true;
         Assert.False(standard.activeSelf);
         Assert.True(vip.activeSelf);
+        GameData.Instance.IsVip = false;
+
+        // A reloaded scene destroys the cameras; a later change of VIP state must not reach them.
+        Object.Destroy(cameras.gameObject);
+        Object.Destroy(standard);
+        Object.Destroy(vip);
+        GameData.Instance.IsVip = true;
         GameData.Instance.IsVip = false;
     }
 
