@@ -10,14 +10,22 @@ public class DeskFanBlow : MonoBehaviour
     [SerializeField] private float maxDistance = 2f;
     [SerializeField] private float blowPower = 10f;
 
+    private bool started;
+
     private void Start()
     {
         MasterAudio.PlaySound3DAtTransformAndForget("ventilator", transform);
+        started = true;
     }
 
     private void OnEnable()
     {
         windBlowParticles.Play();
+        // Start plays the sound the first time; after OnDisable stopped it, it is played again here.
+        if (started)
+        {
+            MasterAudio.PlaySound3DAtTransformAndForget("ventilator", transform);
+        }
     }
 
     private void OnDisable()
