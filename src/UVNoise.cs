@@ -42,10 +42,9 @@ public class UVNoise : MonoBehaviour
     {
         while (true)
         {
-            // The scroll is accumulated every frame of the loop using the frame's deltaTime,
-            // although the loop waits frameDelay between steps.
-            smX += smoothScroll.x * Time.deltaTime;
-            smY += smoothScroll.y * Time.deltaTime;
+            // The scroll is accumulated by frameDelay, the time the loop waits between steps.
+            smX += smoothScroll.x * frameDelay;
+            smY += smoothScroll.y * frameDelay;
 
             // Wrapped to below 1 so the offset stays small; 1.3 becomes 0.3.
             smX %= 1.0f;

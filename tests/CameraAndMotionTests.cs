@@ -98,7 +98,7 @@ public class CameraAndMotionTests
         Engine.Run(1f);
         Assert.NotSame(shared, own);
         Assert.Equal(new Vector2(), shared.mainTextureOffset);
-        Assert.InRange(own.mainTextureOffset.x, 0.05f, 0.15f);
+        Assert.InRange(own.mainTextureOffset.x, 0.5f, 0.6f);
         Assert.InRange(own.mainTextureOffset.y, 0f, 1f);
 
         noise.gameObject.SetActive(false);
