@@ -9,7 +9,8 @@ public class RoomToaster : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        if (other.CompareTag("Player"))
+        // The toasts stay kinematic until launched, and OnDisable makes them so again.
+        if (other.CompareTag("Player") && firstToast.isKinematic)
         {
             StartCoroutine(TriggerToasts());
         }
